@@ -801,6 +801,7 @@ namespace GalteZa
             );
 
             currentRowIndex = 0;
+            printDocument.PrintController = new StandardPrintController();
             printDocument.Print();
         }
 
