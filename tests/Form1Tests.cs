@@ -34,7 +34,7 @@ namespace GalteZa.Tests
         public Form1Tests()
         {
             windowErrors.Clear();
-            Sql("DELETE FROM history_order_detail; DELETE FROM employee; DELETE FROM descriptors_headers; DELETE FROM descriptors_trailers;" +
+            Sql("DELETE FROM history_order_detail; DELETE FROM employee; DELETE FROM descriptors_headers; DELETE FROM descriptors_trailers; DELETE FROM webreport_setting;" +
                 "INSERT INTO employee VALUES ('999', @p0); INSERT INTO descriptors_headers VALUES (1, 'Bar Ejemplo');" +
                 "INSERT INTO descriptors_trailers VALUES (1, 'CIF B12345678', 'Calle Mayor 1', 'Tel 900000000')", Password);
         }
