@@ -1004,6 +1004,8 @@ namespace GalteZa
                 if (currentY + lineHeight * 2 > maxHeight)
                 {
                     e.HasMorePages = true;
+                    font.Dispose();
+                    fontBold.Dispose();
                     return;
                 }
             }
@@ -1056,6 +1058,8 @@ namespace GalteZa
 
             currentRowIndex = 0;
             e.HasMorePages = false;
+            font.Dispose();
+            fontBold.Dispose();
         }
 
         // MODO 1: POR IVA (Total, Base, IVA10%)
@@ -1103,6 +1107,8 @@ namespace GalteZa
                 if (currentY + lineHeight * 2 > maxHeight)
                 {
                     e.HasMorePages = true;
+                    font.Dispose();
+                    fontBold.Dispose();
                     return;
                 }
             }
@@ -1135,6 +1141,8 @@ namespace GalteZa
 
             currentRowIndex = 0;
             e.HasMorePages = false;
+            font.Dispose();
+            fontBold.Dispose();
         }
 
         // MODO 2: POR RESUMEN TOTAL (solo totales, no detalle por día)
@@ -1204,6 +1212,8 @@ namespace GalteZa
 
             currentRowIndex = 0;
             e.HasMorePages = false;
+            font.Dispose();
+            fontBold.Dispose();
         }
 
         // Dibuja encabezado + datos + período en el ticket
