@@ -515,7 +515,7 @@ namespace GalteZa
             lastStartDate = startDate;
             lastEndDate = endDate;
 
-            DateTime baseRange = startDate.Date.AddHours(6);
+            DateTime startRange = startDate.Date.AddHours(6);
             DateTime endRange = endDate.Date.AddDays(1).AddHours(6);
 
             string sql =
@@ -540,7 +540,7 @@ namespace GalteZa
 
                     using (MySqlCommand cmd = new MySqlCommand(sql, conn))
                     {
-                        cmd.Parameters.AddWithValue("@start", baseRange);
+                        cmd.Parameters.AddWithValue("@start", startRange);
                         cmd.Parameters.AddWithValue("@end", endRange);
 
                         using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
@@ -934,7 +934,7 @@ namespace GalteZa
         private int COL_X_FECHA = 10;
         private int COL_X_TOTAL = 50;
         private int COL_X_PAY_START = 100;
-        private int COL_COL_SPACING = 50;
+        private int COL_PAY_SPACING = 50;
 
         // Columnas para modo POR IVA
         private int COL2_X_FECHA = 10;
@@ -964,7 +964,7 @@ namespace GalteZa
 
                 for (int i = 0; i < paymentTypes.Count; i++)
                 {
-                    int x = COL_X_PAY_START + (i * COL_COL_SPACING);
+                    int x = COL_X_PAY_START + (i * COL_PAY_SPACING);
                     string hdr = paymentTypes[i];
                     if (hdr.Length > 8) hdr = hdr.Substring(0, 8); // acortar nombres largos
                     e.Graphics.DrawString(hdr, fontBold, Brushes.Black, x, currentY);
@@ -994,7 +994,7 @@ namespace GalteZa
                         val = Convert.ToDecimal(row[payName]);
                     }
 
-                    int x = COL_X_PAY_START + (i * COL_COL_SPACING);
+                    int x = COL_X_PAY_START + (i * COL_PAY_SPACING);
                     e.Graphics.DrawString(val.ToString("0.00"), font, Brushes.Black, x, currentY);
                 }
 
@@ -1047,7 +1047,7 @@ namespace GalteZa
                 string payName = paymentTypes[i];
                 decimal v = 0m;
                 colTotals.TryGetValue(payName, out v);
-                int x = COL_X_PAY_START + (i * COL_COL_SPACING);
+                int x = COL_X_PAY_START + (i * COL_PAY_SPACING);
                 e.Graphics.DrawString(v.ToString("0.00"), fontBold, Brushes.Black, x, currentY);
             }
 
