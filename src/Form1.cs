@@ -388,8 +388,7 @@ namespace GalteZa
                 string path = GetPrinterConfigPath();
                 if (File.Exists(path))
                 {
-                    string name = File.ReadAllText(path).Trim();
-                    return name;
+                    return File.ReadAllText(path).Trim();
                 }
             }
             catch
@@ -436,8 +435,7 @@ namespace GalteZa
         private void LoadPrinters()
         {
             cmbPrinters.Items.Clear();
-            PrinterSettings ps = new PrinterSettings();
-            string defaultPrinter = ps.PrinterName;
+            string defaultPrinter = new PrinterSettings().PrinterName;
 
             foreach (string p in PrinterSettings.InstalledPrinters)
             {
@@ -562,8 +560,7 @@ namespace GalteZa
                     // Construcción de diccionarios diarios y totales por forma de pago
                     foreach (DataRow row in daily.Rows)
                     {
-                        DateTime d = Convert.ToDateTime(row["order_date"]);
-                        DateTime day = d.Date;
+                        DateTime day = Convert.ToDateTime(row["order_date"]).Date;
                         string payType = row["menu_item_name"].ToString();
                         decimal total = row["TOTAL"] == DBNull.Value ? 0m : Convert.ToDecimal(row["TOTAL"]);
 
@@ -980,10 +977,9 @@ namespace GalteZa
                 DataRow row = reportTable.Rows[currentRowIndex];
                 string fecha = row["Fecha"].ToString();
                 decimal total = row["Total"] == DBNull.Value ? 0m : Convert.ToDecimal(row["Total"]);
-                string totalStr = total.ToString("0.00");
 
                 e.Graphics.DrawString(fecha, font, Brushes.Black, COL_X_FECHA, currentY);
-                e.Graphics.DrawString(totalStr, font, Brushes.Black, COL_X_TOTAL, currentY);
+                e.Graphics.DrawString(total.ToString("0.00"), font, Brushes.Black, COL_X_TOTAL, currentY);
 
                 for (int i = 0; i < paymentTypes.Count; i++)
                 {
