@@ -118,10 +118,10 @@ namespace GalteZa
             // Impresoras
             LoadPrinters();
 
-            // Mostrar nuevo nombre
+            // Título de la ventana
             this.Text = "Informe diario Obsaren v1.01  Ejemplo Soft 600000001/600000002";
 
-            // MAXIMIZADO REAL
+            // Maximizado
             WindowState = FormWindowState.Maximized;
 
             // Panel solo tabla al inicio
